@@ -244,7 +244,7 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            var behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var behaviours = Behaviours();
             foreach (var behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -264,10 +264,12 @@ namespace UnityEngine
         public static bool Send(string methodName, BindingFlags access, params object[] args)
         {
             bool found = false;
-            foreach (var behaviour in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList())
+            foreach (var behaviour in Behaviours())
                 found |= Call(behaviour, methodName, access, args);
             return found;
         }
+
+        static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 
         static bool Call(MonoBehaviour behaviour, string methodName, BindingFlags access, params object[] args)
         {
