@@ -12,7 +12,6 @@ public static class Program
     public const float frameTime = 0.02f;
 
     public static int scene;
-    public static MainMenu menu;
     public static ExcavatorDriveUI driveUI;
     public static ExcavatorArmControlUI arm;
     public static Transform excavator, basePart, body, boom, stick, bucket, indicator, cameraRig;
@@ -43,7 +42,7 @@ public static class Program
         scene = index;
         if (index == 0)
         {
-            menu = new GameObject().AddComponent<MainMenu>();
+            new GameObject().AddComponent<MainMenu>();
             return;
         }
 
